@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MenuInicial : MonoBehaviour
+{
+    public GameObject somzinho;
+    public GameObject painelCreditos;
+    
+    void Start()
+    {
+        // Keeps the sound object alive across scene loads.
+        DontDestroyOnLoad(somzinho);
+    }
+
+    public void play()
+    {
+        SceneManager.LoadScene(2);
+    }
+
+    /// <summary>
+    /// Any volume other than exactly 1 is set back to 1 by this toggle.
+    /// </summary>
+    public void botaoSom()
+    {
+        if (AudioListener.volume == 1)
+        {
+            AudioListener.volume = 0;
+        }
+        else
+        {
+            AudioListener.volume = 1;
+        }
+    }
+    
+    public void botaoCreditos()
+    {
+        
+    }
+}
