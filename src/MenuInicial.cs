@@ -34,6 +34,6 @@ public class MenuInicial : MonoBehaviour
     
     public void botaoCreditos()
     {
-        
+        painelCreditos.SetActive(!painelCreditos.activeSelf);
     }
 }

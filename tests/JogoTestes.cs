@@ -67,6 +67,16 @@ public class JogoTestes
     }
 
     [Fact]
+    public void BotaoCreditosMostraEEscondePainel()
+    {
+        iniciar(1);
+        fazer("botao botaoCreditos");
+        Assert.EndsWith("creditos sim", estado());
+        fazer("botao botaoCreditos");
+        Assert.EndsWith("creditos nao", estado());
+    }
+
+    [Fact]
     public void JogoComecaECriaBolinhasNoTempo()
     {
         List<int> futuras = jogo().bolinhasFuturas.ToList();
