@@ -126,7 +126,6 @@ namespace UnityEngine
             criarCena(indice);
             objetos.Skip(antes).SelectMany(o => o.componentes).OfType<MonoBehaviour>().ToList().ForEach(s => chamar(s, "Start"));
         }
-
     }
 }
 
