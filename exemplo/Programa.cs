@@ -48,7 +48,7 @@ public static class Programa
             model.spriteBolinha = Enumerable.Range(0, 6).Select(n => new Sprite { name = "" + n }).ToArray();
             model.coracoes = Enumerable.Range(0, 5).Select(i => new GameObject("Coracao")).ToArray();
             model.bolinhasObjetos = Enumerable.Range(0, 3).Select(i => novo<SpriteRenderer>("Proxima").gameObject).ToArray();
-            // The ball prefab is an asset, not a live object of the scene.
+            // The prefab is an asset, not a scene object.
             model.bolinhas = new GameObject("Bolinha") { tag = "Player" };
             Motor.objetos.Remove(model.bolinhas);
             model.bolinhas.AddComponent<Bolinha>().dados = model.spriteBolinha;

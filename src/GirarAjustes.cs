@@ -7,6 +7,7 @@ public class GirarAjustes : MonoBehaviour
     /// flip under a ball.
     /// </summary>
     public bool temBolinha;
+    int bolinhasDentro;
     public float[] posicoes = new float[2];
     public Sprite[] direcao = new Sprite[2];
     // Start is called before the first frame update
@@ -46,18 +47,16 @@ public class GirarAjustes : MonoBehaviour
     {
         if (collisor.tag == "Player")
         {
+            bolinhasDentro++;
             temBolinha = true;
         }
     }
 
-    /// <summary>
-    /// With two balls inside, the first to leave clears the flag while the other is still there.
-    /// </summary>
     public void OnTriggerExit2D(Collider2D collisor)
     {
         if (collisor.tag == "Player")
         {
-            temBolinha = false;
+            temBolinha = --bolinhasDentro > 0;
         }
     }
 }

@@ -5,10 +5,17 @@ public class MenuInicial : MonoBehaviour
 {
     public GameObject somzinho;
     public GameObject painelCreditos;
+    static GameObject somMantido;
     
     void Start()
     {
         // Keeps the sound object alive across scene loads.
+        if (somMantido != null)
+        {
+            Destroy(somzinho);
+            somzinho = somMantido;
+        }
+        somMantido = somzinho;
         DontDestroyOnLoad(somzinho);
     }
 

@@ -71,8 +71,6 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject modelo, Vector3 posicao, Quaternion rotacao)
         {
             GameObject copia = new GameObject(modelo.name) { tag = modelo.tag };
-            copia.transform.position = posicao;
-            copia.transform.rotation = rotacao;
             copia.componentes.AddRange(modelo.componentes.Select(c => c.copiar(copia)));
             return copia;
         }

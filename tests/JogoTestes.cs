@@ -5,8 +5,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Programa;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class JogoTestes
 {
     static T achar<T>() => todos<T>().First();
@@ -51,6 +49,9 @@ public class JogoTestes
         fazer("botao play");
         Assert.Equal(2, Motor.cena);
         Assert.Contains(som, Motor.objetos);
+        iniciar(3);
+        fazer("botao irMenu");
+        Assert.Single(Motor.objetos, o => o.name == "Som");
     }
 
     [Fact]
